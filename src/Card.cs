@@ -57,14 +57,13 @@ public class Card : MonoBehaviour
     // Loads the corresponding rank text to the Card.
     public void LoadContent()
     {
-        // The label uses the rank's numeric value: ACE is 0 and shows "A", TEN is 9 and shows "9",
-        // and JACK, QUEEN and KING (10 to 12) show their first letter. So TWO shows "1", and JACK
-        // and QUEEN both pass the > 10 test only for QUEEN and KING, while JACK (10) shows "10".
+        // ACE (0), JACK, QUEEN and KING (10 to 12) show their first letter; TWO to TEN (1 to 9)
+        // show their number, one above the enum value.
         int st = (int)Rank;
-        if (st == 0 || st > 10)
+        if (st == 0 || st > 9)
             rankText.text = Rank.ToString()[0] + "";
         else
-            rankText.text = st + "";
+            rankText.text = (st + 1) + "";
     }
 
     public void SetHolder(CardHolder h)
@@ -125,13 +124,12 @@ public class Card : MonoBehaviour
 
         RectTransform.SetParent(Holder.transform, false);
 
-        // The anchored position is set to (0.5, 0.5) rather than zero, which leaves a half-pixel
-        // offset from the centre.
+        // Anchored at the holder's centre, with no offset from it.
         Vector2 vector2 = Vector2.one * 0.5f;
 
         RectTransform.anchorMax = vector2;
         RectTransform.anchorMin = vector2;
-        RectTransform.anchoredPosition = vector2;
+        RectTransform.anchoredPosition = Vector2.zero;
 
         moveParent.position = lastPos;
     }

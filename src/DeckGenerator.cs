@@ -62,18 +62,9 @@ public class DeckGenerator : MonoBehaviour
         return card;
     }
 
-    /// <summary>
-    /// Sorting with a random comparer gives an inconsistent ordering. List.Sort may throw on it or
-    /// produce a biased order.
-    /// </summary>
+    // Shuffles the cards in place, nTimes.
     public static void ShuffleCards(List<Card> cards, int nTimes)
     {
-        for (int i = 0; i < nTimes; i++)
-        {
-            cards.Sort(delegate (Card x, Card y)
-                {
-                    return Random.value.CompareTo(Random.value);
-                });
-        }
+        ListFunctions.Shuffle(cards, nTimes);
     }
 }

@@ -7,9 +7,15 @@ public class ListFunctions
     {
         for (int i = 0; i < nTimes; i++)
         {
-            // The comparer returns random results, so the order depends on the sort and is not a
-            // uniform shuffle; the list is sorted in place and returned.
-            list.Sort((x, y) => Random.value.CompareTo(Random.value));
+            // Swaps each item with a random one at or before it; the list is shuffled in place and
+            // returned.
+            for (int j = list.Count - 1; j > 0; j--)
+            {
+                int k = Random.Range(0, j + 1);
+                T item = list[j];
+                list[j] = list[k];
+                list[k] = item;
+            }
         }
 
         return list;
