@@ -180,7 +180,7 @@ public class GameTests
         CardHolder aside = new GameObject("Aside").AddComponent<CardHolder>();
         while (Stock.Cards.Count > 26) aside.AddCard(Stock.Cards[0], false);
         int presses = 0;
-        for (UntilYourTurnOrTheEnd(); !EndPanel.activeSelf; UntilYourTurnOrTheEnd())
+        for (UntilYourTurnOrTheEnd(); !EndPanel.activeSelf && presses < 20; UntilYourTurnOrTheEnd())
         {
             Scenes.Command("1");
             presses++;
