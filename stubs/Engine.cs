@@ -96,9 +96,10 @@ namespace UnityEngine
             Transform top = go.transform;
             while (top.parent) top = top.parent;
             if (!go.activeInHierarchy || !roots.Contains(top.gameObject)) return;
-            foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
+            var list = new List<GameObject>();
+            Walk(go, list);
+            foreach (MonoBehaviour b in list.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
                 if (!b.awoken) { b.awoken = true; b.Send("Awake"); }
-            foreach (Transform t in go.transform.children.ToList()) Wake(t.gameObject);
         }
 
         internal static List<GameObject> Live()
