@@ -40,6 +40,8 @@ public class AdMobInterstitial : IAd
             IEnumerator RetrySoon()
             {
                 yield return new WaitForSecondsRealtime(AdMobManager.AD_REQUEST_RETRY_TIME);
+                // The failed ad is destroyed before it is replaced, like a closed one.
+                interstitial.Destroy();
                 Request();
             }
         };
