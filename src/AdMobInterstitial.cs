@@ -36,7 +36,7 @@ public class AdMobInterstitial : IAd
         interstitial.OnAdFailedToLoad += delegate (object sender, AdFailedToLoadEventArgs args)
         {
             //Failed to load, we will try later
-            AdMobManager.Instance.StarExternalCoroutine(RetrySoon());
+            AdMobManager.Instance.StartExternalCoroutine(RetrySoon());
             IEnumerator RetrySoon()
             {
                 yield return new WaitForSecondsRealtime(AdMobManager.AD_REQUEST_RETRY_TIME);

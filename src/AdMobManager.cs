@@ -161,7 +161,7 @@ public class AdMobManager : MonoBehaviour
     }
 
 
-    public void StarExternalCoroutine(IEnumerator routine)
+    public void StartExternalCoroutine(IEnumerator routine)
     {
         StartCoroutine(routine);
     }

@@ -40,7 +40,7 @@ public class AdMobRewardedVideo : IAd
         //Failed to load, we will try later
         rewardedAd.OnAdFailedToLoad += delegate (object sender, AdFailedToLoadEventArgs args)
         {
-            AdMobManager.Instance.StarExternalCoroutine(RetrySoon());
+            AdMobManager.Instance.StartExternalCoroutine(RetrySoon());
         };
         // A watched video is not reused
         rewardedAd.OnAdClosed += delegate (object sender, EventArgs args)
