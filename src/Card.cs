@@ -59,11 +59,11 @@ public class Card : MonoBehaviour
     {
         // ACE (0), JACK, QUEEN and KING (10 to 12) show their first letter; TWO to TEN (1 to 9)
         // show their number, one above the enum value.
-        int st = (int)Rank;
-        if (st == 0 || st > 9)
+        int rankValue = (int)Rank;
+        if (rankValue == 0 || rankValue > 9)
             rankText.text = Rank.ToString()[0] + "";
         else
-            rankText.text = (st + 1) + "";
+            rankText.text = (rankValue + 1) + "";
     }
 
     public void SetHolder(CardHolder h)
@@ -125,10 +125,10 @@ public class Card : MonoBehaviour
         RectTransform.SetParent(Holder.transform, false);
 
         // Anchored at the holder's centre, with no offset from it.
-        Vector2 vector2 = Vector2.one * 0.5f;
+        Vector2 centre = Vector2.one * 0.5f;
 
-        RectTransform.anchorMax = vector2;
-        RectTransform.anchorMin = vector2;
+        RectTransform.anchorMax = centre;
+        RectTransform.anchorMin = centre;
         RectTransform.anchoredPosition = Vector2.zero;
 
         moveParent.position = lastPos;

@@ -62,16 +62,16 @@ public class CardsGenerator : DeckGenerator
         do
         {
             c = allCards[Random.Range(0, allCards.Count)];
-            bool b = true;
+            bool isNewRank = true;
             foreach (Card tableCard in tableCardsHolder.Cards)
             {
                 if (c.CanCombineWith(tableCard))
                 {
-                    b = false;
+                    isNewRank = false;
                     break;
                 }
             }
-            if (b)
+            if (isNewRank)
             {
                 tableCardsHolder.AddCard(c, false);
                 allCards.Remove(c);

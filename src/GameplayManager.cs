@@ -169,19 +169,19 @@ public class GameplayManager : MonoBehaviour
     /// Takes the first other player whose top card matches the rank, in turn order. It moves their
     /// whole pile, then puts c on top so c becomes the new top card.
     /// </summary>
-    public bool TrySteal(PlayerBase mRef, Card c)
+    public bool TrySteal(PlayerBase taker, Card c)
     {
 
         foreach (PlayerBase o in players)
         {
             // Sees for a possible steal from the current oponent.
-            if (o != mRef && c.CanCombineWith(o.cardPile.topCard))
+            if (o != taker && c.CanCombineWith(o.cardPile.topCard))
             {
                 // Takes over the oponent pile.
-                mRef.cardPile.AddFrom(o.cardPile);
+                taker.cardPile.AddFrom(o.cardPile);
 
                 // Adds up the card.
-                mRef.cardPile.AddCard(c);
+                taker.cardPile.AddCard(c);
 
                 return true;
             }
@@ -190,15 +190,15 @@ public class GameplayManager : MonoBehaviour
         return false;
     }
 
-    public bool TryTakeFromTable(PlayerBase mRef, Card c)
+    public bool TryTakeFromTable(PlayerBase taker, Card c)
     {
         // Checks if theres a combination
         Card combination = tableCards.GetCombination(c);
         if (combination)
         {
             // Adds both cards to the player pile.
-            mRef.cardPile.AddCard(combination);
-            mRef.cardPile.AddCard(c);
+            taker.cardPile.AddCard(combination);
+            taker.cardPile.AddCard(c);
             return true;
         }
 
